@@ -111,6 +111,7 @@ namespace ThoughtsUI {
 			// Required for Windows Form Designer support
 			//
 			InitializeComponent();
+			AutoScale = false;	// Mono would scale the tab pages' controls twice, past the window's edge
 
 			ApplyAlternateLanguage();
 		}
@@ -932,7 +933,8 @@ namespace ThoughtsUI {
 				result = MessageBox.Show( _MsgBoxClosingMsg, _MsgBoxClosingTitle, MessageBoxButtons.YesNoCancel );
 
 				if (result==DialogResult.Yes) {
-					_engine.saveLocalEntry( _entry );
+					chkConnected.Checked = false;
+					cmdSave_Click( sender, e );
 				}
 			}
 
@@ -1172,7 +1174,7 @@ namespace ThoughtsUI {
 			if (warnIfNotFound && _ent.Date==null) {
 				sbThoughts.Text = _SBCantFindEntry;
 			}
-			else {
+			else if (sbThoughts.Text!=_SBCantDecryptPwd) {
 				sbThoughts.Text = string.Empty;
 			}
 			
