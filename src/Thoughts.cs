@@ -111,7 +111,7 @@ namespace ThoughtsUI {
 			// Required for Windows Form Designer support
 			//
 			InitializeComponent();
-			AutoScale = false;	// Mono would scale the tab pages' controls twice, past the window's edge
+			AutoScaleMode = AutoScaleMode.None;	// Mono would scale the tab pages' controls twice, past the window's edge
 
 			ApplyAlternateLanguage();
 		}
