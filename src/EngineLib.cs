@@ -90,9 +90,10 @@ namespace ThoughtsEngine {
 		}
 
 		public void saveRemoteEntry( Entry entry ) {
-			StringWriter _xml = new StringWriter();
+			StringWriter _xml;
 
 			if (config["ConnectMethod"]=="HTTP") {
+				_xml = new StringWriter();
 				_entryXml.Serialize( _xml, entry );
 				using (WebClient _web = openWeb()) {
 					_web.UploadString( config["HttpUrl"], _xml.ToString() );

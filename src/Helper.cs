@@ -38,22 +38,21 @@ namespace ThoughtsEngine {
 			byte[] _iv = new byte[16];
 			string[] _parts;
 			Rfc2898DeriveBytes _key = deriveKey( password, date, useProgramKey );
+			byte[] _aesKey = _key.GetBytes( 32 );
 
 			if (text==string.Empty) return string.Empty;
 
 			_parts = text.Split( ':' );
 			_data = Convert.FromBase64String( _parts[0] );
-			using (Aes _aes = Aes.Create()) {
-				_aes.Key = _key.GetBytes( 32 );
-				using (HMACSHA256 _mac = new HMACSHA256( _key.GetBytes( 32 ) )) {
-					if (Convert.ToBase64String( _mac.ComputeHash( _data ) )!=_parts[1]) {
-						throw new CryptographicException( "Unable to decrypt: the password is not the one this text was encrypted with" );
-					}
+			using (HMACSHA256 _mac = new HMACSHA256( _key.GetBytes( 32 ) )) {
+				if (Convert.ToBase64String( _mac.ComputeHash( _data ) )!=_parts[1]) {
+					throw new CryptographicException( "Unable to decrypt: the password is not the one this text was encrypted with" );
 				}
-				Array.Copy( _data, _iv, 16 );
-				using (ICryptoTransform _dec = _aes.CreateDecryptor( _aes.Key, _iv )) {
-					return Encoding.UTF8.GetString( _dec.TransformFinalBlock( _data, 16, _data.Length - 16 ) );
-				}
+			}
+			Array.Copy( _data, _iv, 16 );
+			using (Aes _aes = Aes.Create())
+			using (ICryptoTransform _dec = _aes.CreateDecryptor( _aesKey, _iv )) {
+				return Encoding.UTF8.GetString( _dec.TransformFinalBlock( _data, 16, _data.Length - 16 ) );
 			}
 		}
 	}

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Reflection;
 using System.Threading;
@@ -25,26 +26,20 @@ class Driver : IDisposable {
 		Application.DoEvents();
 	}
 
-	// a fresh start: the shipped settings, no local entries, no language file
+	// a fresh start: the shipped settings, no local entries
 	public static void reset() {
 		File.Copy( Path.Combine( AppDomain.CurrentDomain.BaseDirectory, "settings.default.xml" ), Path.Combine( AppDomain.CurrentDomain.BaseDirectory, "settings.xml" ), true );
 		File.Delete( Path.Combine( AppDomain.CurrentDomain.BaseDirectory, "entries.xml" ) );
 	}
 
 	private void closeDialogs( object sender, EventArgs e ) {
-		foreach (Form _f in openForms()) {
+		foreach (Form _f in new List<Form>( Application.OpenForms.Cast<Form>() )) {
 			if (_f.Modal) {
 				FieldInfo _text = _f.GetType().GetField( "msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance );
 				messages.Add( _text==null ? _f.Text : (string)_text.GetValue( _f ) );
 				_f.DialogResult = answer;
 			}
 		}
-	}
-
-	private static List<Form> openForms() {
-		List<Form> _forms = new List<Form>();
-		foreach (Form _f in Application.OpenForms) _forms.Add( _f );
-		return _forms;
 	}
 
 	public T get<T>( string name ) where T : Control {
