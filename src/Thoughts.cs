@@ -935,6 +935,8 @@ namespace ThoughtsUI {
 				if (result==DialogResult.Yes) {
 					chkConnected.Checked = false;
 					cmdSave_Click( sender, e );
+					// not saved: stay open
+					if ( _isChanged ) result = DialogResult.Cancel;
 				}
 			}
 
@@ -993,13 +995,12 @@ namespace ThoughtsUI {
 				
 				_engine.saveLocalEntry( _entry );
 				sbThoughts.Text = sbThoughts.Text + _SBLocalSaved;
+				_isChanged = false;
 			}
 			catch ( Exception ex ) {
 				sbThoughts.Text = sbThoughts.Text + _SBEntryNotSaved;
 				MessageBox.Show( ex.Message );
 			}
-			
-			_isChanged = false;
 		}
 
 		private void cmdOpen_Click(object sender, System.EventArgs e) {
@@ -1160,6 +1161,7 @@ namespace ThoughtsUI {
 					txtPrivate.Text = Helper.DecryptString( _ent.Private.Text, _pwd, dateTimePicker1.Value, false );
 				}
 				catch (Exception ex) {
+					txtPrivate.Text = "[Private]";
 					sbThoughts.Text = _SBCantDecryptPwd;
 					MessageBox.Show( ex.Message );
 				}

@@ -116,6 +116,7 @@ public class ThoughtsTests {
 			_ui.settings( "Ann", true, "secret123", "another99", "another99" );
 			_ui.click( "cmdOpen" );
 			Assert.Equal( "Error: Unable to decrypt saved password", _ui.status );
+			Assert.Equal( "[Private]", _ui.get<TextBox>( "txtPrivate" ).Text );
 			Assert.Single( _ui.messages );
 		}
 	}
@@ -289,10 +290,16 @@ public class ThoughtsTests {
 			Assert.True( _ui.form.Visible );
 			Assert.Null( local( DateTime.Now ).Date );
 
+			// Yes with a local save that fails stays open
 			_ui.answer = DialogResult.Yes;
+			Directory.CreateDirectory( Path.Combine( AppDomain.CurrentDomain.BaseDirectory, "entries.xml" ) );
+			_ui.click( "cmdClose" );
+			Directory.Delete( Path.Combine( AppDomain.CurrentDomain.BaseDirectory, "entries.xml" ) );
+			Assert.True( _ui.form.Visible );
+
 			_ui.click( "cmdClose" );
 			Assert.False( _ui.form.Visible );
-			Assert.Equal( 2, _ui.messages.Count );
+			Assert.Equal( 4, _ui.messages.Count );
 		}
 		Assert.Equal( "unsaved", local( DateTime.Now ).Public );
 	}
@@ -332,8 +339,13 @@ public class ThoughtsTests {
 			_ui.connect( "SQL", "wrong password" );
 			write( _ui, _day, "sunny", "-" );
 			_ui.get<CheckBox>( "chkConnected" ).Checked = true;
+			_ui.type( "txtPublic", "sunnier" );
 			_ui.click( "cmdSave" );
 			Assert.Equal( "Error: Save was NOT successful", _ui.status );
+			// the change is still unsaved: Close asks
+			_ui.answer = DialogResult.Cancel;
+			_ui.click( "cmdClose" );
+			Assert.True( _ui.form.Visible );
 
 			// the stand-in service not there
 			_ui.connect( "HTTP", "thoughts" );
@@ -343,7 +355,7 @@ public class ThoughtsTests {
 			Assert.Equal( "Error: Synchronization was NOT successful", _ui.status );
 			_ui.click( "cmdRetrieve" );
 			Assert.Equal( "Error: Entry retrieval was NOT successful", _ui.status );
-			Assert.Equal( 3, _ui.messages.Count );
+			Assert.Equal( 4, _ui.messages.Count );
 
 			// the settings applied now are used by the next call
 			_ui.connect( "SQL", "thoughts" );
