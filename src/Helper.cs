@@ -49,10 +49,10 @@ namespace ThoughtsEngine {
 					throw new CryptographicException( "Unable to decrypt: the password is not the one this text was encrypted with" );
 				}
 			}
-			Array.Copy( _data, _iv, 16 );
+			Array.Copy( _data, _iv, _iv.Length );
 			using (Aes _aes = Aes.Create())
 			using (ICryptoTransform _dec = _aes.CreateDecryptor( _aesKey, _iv )) {
-				return Encoding.UTF8.GetString( _dec.TransformFinalBlock( _data, 16, _data.Length - 16 ) );
+				return Encoding.UTF8.GetString( _dec.TransformFinalBlock( _data, _iv.Length, _data.Length - _iv.Length ) );
 			}
 		}
 	}
